@@ -1,0 +1,109 @@
+using UnityEngine;
+using System;
+
+
+public class DailyBonusTimer : MonoBehaviour {
+
+
+	private static	DateTime lasttime;
+	private TimeSpan currentdiff;
+	static string keyy="DailyCoins";
+	/// <summary>
+	/// Fifteen entries; once DayKey reaches 15, both checks pay 0.
+	/// </summary>
+	static int[] daycoins = { 1000,1000,1000,1000,1000,1000,1000,1000,1000,1000,1000,1000,1000,1000,1000};
+	static string levelkey="RLevelCoin";
+	// Use this for initialization
+	void Start () { 
+
+	}
+	void Testprint()
+	{
+		print ("Check:"+CheckDailyCoins());
+	}
+	public static void StartTimer ()
+	{
+			lasttime = DateTime.Now;
+			PlayerPrefs.SetString (keyy, lasttime.ToString());
+
+	
+	}
+	
+	/// <summary>
+	/// With no saved time this returns a zero span, which the callers treat as a first claim.
+	/// </summary>
+	public static TimeSpan GetFromLastTimer()
+	{
+		string lasttimeInString = "n";
+		TimeSpan fromlasttimertospan=new TimeSpan();
+	
+			Debug.Log("--Has keyy "+PlayerPrefs.HasKey(keyy));
+			if(PlayerPrefs.HasKey(keyy)){
+				lasttimeInString = PlayerPrefs.GetString(keyy);
+				DateTime newtime = DateTime.Parse(lasttimeInString);
+				fromlasttimertospan =  DateTime.Now - newtime;
+			}
+			else
+			{
+				print ("Not saved time..");
+			}
+		return fromlasttimertospan;
+	}
+	public static int CheckDailyCoins()
+	{
+		int takecoins = 0;
+		TimeSpan temp = GetFromLastTimer();
+		if (PlayerPrefs.GetInt("DayKey", 0) >= daycoins.Length)
+ {
+		
+		return takecoins;
+		}
+		// Milliseconds are not checked, so any span under one second also counts as zero.
+		if(temp.Minutes==0 &&temp.Seconds ==0 && temp.Hours ==0 && temp.Days==0 )
+		{
+			takecoins = daycoins[0];
+
+		}
+		// Days counts whole 24-hour periods; a 50-hour gap still pays only the next entry.
+		if(temp.Days>=1){
+				int temp1 = PlayerPrefs.GetInt("DayKey", 0);
+				takecoins = daycoins[temp1];
+
+		}
+		return takecoins; 
+	}
+	public static int AddDailyCoins()
+	{
+		int takecoins = 0;
+		TimeSpan temp = GetFromLastTimer();
+		if (PlayerPrefs.GetInt("DayKey", 0) >= daycoins.Length)
+		{
+				
+				return takecoins;
+		}
+		if(temp.Minutes==0 &&temp.Seconds ==0 && temp.Hours ==0 && temp.Days==0 )
+		{
+			PlayerPrefs.SetInt("DayKey", 0);
+			takecoins = daycoins[0];
+			PlayerPrefs.SetInt("DayKey",1);
+			StartTimer();
+		}
+		if(temp.Days>=1)
+		{
+			int temp1 = PlayerPrefs.GetInt("DayKey", 0);
+			takecoins = daycoins[temp1];
+			PlayerPrefs.SetInt("DayKey", temp1+1);
+			// Restamping here means the next payout needs 24 hours from this claim.
+			StartTimer();
+
+		}
+		return takecoins;
+	}
+	public static int GetCurrentDay()
+	{
+		int days = PlayerPrefs.GetInt("DayKey");
+		return days;
+	}
+
+
+}
