@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class MenuManager : MonoBehaviour
+{
+    public static MenuManager Instance;
+    public Text CoinsText;
+
+    void Awake()
+    {
+        Instance = this;
+    }
+
+    public void adddcoins()
+    {
+        CoinsText.text = "" + StoreManager.GetCash();
+    }
+}
