@@ -142,7 +142,7 @@ public class GameManager : MonoBehaviour
                 // The spawn pose is stored so ResetShip can put the ship back after a resume.
                 watchvideo.Ship = my_playerShip;
                 watchvideo.ShipPosi = new Vector3(631.5f, 124f, 151.6f);
-                watchvideo.ShipRot = new Quaternion(0, 0, 0, 0);
+                watchvideo.ShipRot = Quaternion.identity;
             }
         }
     }
@@ -200,6 +200,7 @@ public class GameManager : MonoBehaviour
 			MyReward = 1000;
 			PlayerPrefs.SetInt ("CoinsHave", PlayerPrefs.GetInt("CoinsHave") + MyReward);
             LevelComplete_UI.SetActive(true);
+			AddCash();
 			LevelFailCount = 0;
 			int nect = StaticVariables.my_levelSelected;
 		    // Unlocks the next level only when the player wins the highest unlocked level, up to

@@ -180,6 +180,7 @@ public class ShipResponse : MonoBehaviour {
 
     public void Call_LevelWin()
     {
+        Is_LevelComp = true;
         GameManager.Instance.LevelWin();
         this.gameObject.GetComponent<Rigidbody>().isKinematic = true;
 	}

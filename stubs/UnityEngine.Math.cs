@@ -76,7 +76,12 @@ namespace UnityEngine
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => U(Q(a) * Q(b));
-        public static Vector3 operator *(Quaternion q, Vector3 v) => N.Vector3.Transform(v, Q(q));
+        /// <summary>q v q̄: a unit quaternion turns v; one of all zeros turns it to nothing.</summary>
+        public static Vector3 operator *(Quaternion q, Vector3 v)
+        {
+            var r = Q(q) * new N.Quaternion(v.x, v.y, v.z, 0) * N.Quaternion.Conjugate(Q(q));
+            return new Vector3(r.X, r.Y, r.Z);
+        }
         public override string ToString() => $"({x:F3}, {y:F3}, {z:F3}, {w:F3})";
     }
 
