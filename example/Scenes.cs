@@ -161,4 +161,41 @@ public static class Scenes
         gm.TaskTest = Label("TaskText", taskDisplay);
         gm.Cam = mainCam;
     }
+
+    /// <summary>Resets the engine and builds the menu scene: daily bonus, coins, sound button, unlock popup, sky.</summary>
+    public static void MenuScene()
+    {
+        Engine.Reset();
+        var panel = Obj("DailyBonus");
+        var bonus = panel.AddComponent<DailyBonus>();
+        bonus.GiftBox = new GameObject[15];
+        for (int i = 0; i < bonus.GiftBox.Length; i++)
+        {
+            bonus.GiftBox[i] = Obj("GiftBox" + (i + 1), panel);
+            bonus.GiftBox[i].AddComponent<Image>();
+            Label("DayText", bonus.GiftBox[i]);
+        }
+        bonus.Lock = new Sprite { name = "Lock" };
+        bonus.Unlcok = new Sprite { name = "Unlock" };
+        bonus.RewardMoneyText = Label("RewardText", panel);
+        bonus.BonusDiplayAmount = Obj("BonusAmount", panel);
+        bonus.ClaimButton = Obj("ClaimButton", panel);
+        Obj("MenuManager").AddComponent<MenuManager>().CoinsText = Label("CoinsText");
+        var sound = Obj("AudioEffect");
+        sound.AddComponent<Image>();
+        var changer = sound.AddComponent<SoundTextureChanger>();
+        changer.SoundOn = new Sprite { name = "SoundOn" };
+        changer.SoundOff = new Sprite { name = "SoundOff" };
+        Obj("ClickEventManager").AddComponent<ClickEventManager>();
+        var unlock = Obj("UnlockPopup");
+        unlock.AddComponent<UnlcokAllLevelsAndShips>().Tittle = Label("Title", unlock);
+        Obj("BtnAct_AdsRelated").AddComponent<BtnAct_AdsRelated>();
+        var sky = Obj("MenuCamera");
+        sky.AddComponent<Camera>();
+        sky.AddComponent<Skybox>();
+        var themes = sky.AddComponent<changeskibox>();
+        themes.themes = new Material[4];
+        for (int i = 0; i < 4; i++) themes.themes[i] = new Material { name = "Theme" + i };
+        Obj("Star").AddComponent<StarRot>();
+    }
 }

@@ -45,6 +45,7 @@ public class iTween : MonoBehaviour
         t.args = args;
         t.delay = Number("delay", args, 0);
         t.time = Number("time", args, 1);
+        if (t.delay <= 0 && t.time <= 0) t.Update();
     }
 
     static float Number(string key, Hashtable args, float otherwise) => args.ContainsKey(key) ? Convert.ToSingle(args[key]) : otherwise;
