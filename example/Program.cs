@@ -50,7 +50,7 @@ public static class Program
         {
             Engine.Step();
             var gm = GameManager.Instance;
-            var ship = GameObject.FindGameObjectWithTag("Vehicle").transform;
+            var ship = gm.my_playerShip.transform;
             float door = ShipResponse.Instance ? ShipResponse.Instance.DoorScale.transform.localEulerAngles.z : 0;
             string now = gm.TaskTest.text + " | stars " + gm.TargetText.text + " | gear " + GearSystem.mi_gearValue +
                 " | time " + TimeManager.Instance.displayMinutes + ":" + TimeManager.Instance.displaySeconds.ToString("00") +
