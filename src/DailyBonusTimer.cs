@@ -58,8 +58,7 @@ public class DailyBonusTimer : MonoBehaviour {
 		
 		return takecoins;
 		}
-		// Milliseconds are not checked, so any span under one second also counts as zero.
-		if(temp.Minutes==0 &&temp.Seconds ==0 && temp.Hours ==0 && temp.Days==0 )
+		if(temp == TimeSpan.Zero)
 		{
 			takecoins = daycoins[0];
 
@@ -81,7 +80,7 @@ public class DailyBonusTimer : MonoBehaviour {
 				
 				return takecoins;
 		}
-		if(temp.Minutes==0 &&temp.Seconds ==0 && temp.Hours ==0 && temp.Days==0 )
+		if(temp == TimeSpan.Zero)
 		{
 			PlayerPrefs.SetInt("DayKey", 0);
 			takecoins = daycoins[0];

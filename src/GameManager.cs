@@ -329,7 +329,7 @@ public class GameManager : MonoBehaviour
 
         Play_BGS.Play();
         LF_BGS.Stop();
-        iTween.AudioTo(Play_BGS.gameObject, iTween.Hash("audiosource", LF_BGS, "volume", 0.75f, "time", 3f));
+        iTween.AudioTo(Play_BGS.gameObject, iTween.Hash("audiosource", Play_BGS, "volume", 0.75f, "time", 3f));
 
         //Camera Reset
         Cam.SetActive(false);

@@ -43,9 +43,9 @@ public class PassengersInOut : MonoBehaviour
         // A zero-time rotation snaps each passenger to face the vehicle before it moves.
         iTween.RotateTo(Chars[i].gameObject, iTween.Hash("x", 0.0f, "y", 270f, "z", 0.0f, "time", 0f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.linear));
         // Each passenger starts one sixth of a second after the previous one, since i and j both
-        // rise by one per loop: delays run 0, 2/6, 4/6 and so on. The completion callback hides
-        // the whole group for stop 0.
-        iTween.MoveTo(Chars[i].gameObject, iTween.Hash("x", -0.5f, "y", 1.5f, "z", -8.0f, "time", 6.75f, "delay", (i + j) / 6f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "MensAbsent", "oncompleteparams", 0, "oncompletetarget", this.gameObject));
+        // rise by one per loop: delays run 0, 2/6, 4/6 and so on. Only the last passenger's
+        // completion hides the group; the others pass -1, which MensAbsent ignores.
+        iTween.MoveTo(Chars[i].gameObject, iTween.Hash("x", -0.5f, "y", 1.5f, "z", -8.0f, "time", 6.75f, "delay", (i + j) / 6f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "MensAbsent", "oncompleteparams", i == Chars.Length - 1 ? 0 : -1, "oncompletetarget", this.gameObject));
         j++;
         // Reparenting to the vehicle makes the islocal target relative to the vehicle, so
         // passengers ride along with it while still walking in.
@@ -57,7 +57,7 @@ public class PassengersInOut : MonoBehaviour
       for (int i = 0; i < Chars1.Length; i++)
       {
         iTween.RotateTo(Chars1[i].gameObject, iTween.Hash("x", 0.0f, "y", 270f, "z", 0.0f, "time", 0f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.linear));
-        iTween.MoveTo(Chars1[i].gameObject, iTween.Hash("x", -0.5f, "y", 0.5f, "z", -8.0f, "time", 6.75f, "delay", (i + j) / 6f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "MensAbsent", "oncompleteparams", 1, "oncompletetarget", this.gameObject));
+        iTween.MoveTo(Chars1[i].gameObject, iTween.Hash("x", -0.5f, "y", 0.5f, "z", -8.0f, "time", 6.75f, "delay", (i + j) / 6f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "MensAbsent", "oncompleteparams", i == Chars1.Length - 1 ? 1 : -1, "oncompletetarget", this.gameObject));
         j++;
         Chars1[i].gameObject.transform.parent = Player.transform;
       }
@@ -67,7 +67,7 @@ public class PassengersInOut : MonoBehaviour
       for (int i = 0; i < Chars2.Length; i++)
       {
         iTween.RotateTo(Chars2[i].gameObject, iTween.Hash("x", 0.0f, "y", 270f, "z", 0.0f, "time", 0f, "delay", 0f, "islocal", true, "easetype", iTween.EaseType.linear));
-        iTween.MoveTo(Chars2[i].gameObject, iTween.Hash("x", -0.5f, "y", 0.5f, "z", -8.0f, "time", 6.75f, "delay", (i + j) / 6f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "MensAbsent", "oncompleteparams", 2, "oncompletetarget", this.gameObject));
+        iTween.MoveTo(Chars2[i].gameObject, iTween.Hash("x", -0.5f, "y", 0.5f, "z", -8.0f, "time", 6.75f, "delay", (i + j) / 6f, "islocal", true, "easetype", iTween.EaseType.linear, "oncomplete", "MensAbsent", "oncompleteparams", i == Chars2.Length - 1 ? 2 : -1, "oncompletetarget", this.gameObject));
         j++;
         Chars2[i].gameObject.transform.parent = Player.transform;
       }
@@ -117,8 +117,7 @@ public class PassengersInOut : MonoBehaviour
     {
       for (int i = 0; i < Chars.Length; i++)
       {
-        // Only stop 0 halts remaining tweens before hiding, so later passengers' walks are cut
-        // short when the first one arrives.
+        // Only stop 0 halts remaining tweens before hiding.
         iTween.Stop(Chars[i]);
         Chars[i].gameObject.SetActive(false);
       }
