@@ -77,7 +77,7 @@ public class CraneCameraControl : MonoBehaviour
 
     public void TargetGet()
     {
-        target = GameObject.FindGameObjectWithTag("Vehicle").transform; ;
+        target = GameObject.FindGameObjectWithTag("Vehicle").transform;
     }
 
   

@@ -100,8 +100,7 @@ public class DailyBonusTimer : MonoBehaviour {
 	}
 	public static int GetCurrentDay()
 	{
-		int days = PlayerPrefs.GetInt("DayKey");
-		return days;
+		return PlayerPrefs.GetInt("DayKey");
 	}
 
 

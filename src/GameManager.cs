@@ -138,7 +138,7 @@ public class GameManager : MonoBehaviour
         {
             if (StaticVariables.my_shipSelected == i + 1)
             {
-                my_playerShip = Instantiate(prefab_Ship[i], new Vector3(631.5f, 124f, 151.6f), Quaternion.identity) as GameObject;
+                my_playerShip = Instantiate(prefab_Ship[i], new Vector3(631.5f, 124f, 151.6f), Quaternion.identity);
                 // The spawn pose is stored so ResetShip can put the ship back after a resume.
                 watchvideo.Ship = my_playerShip;
                 watchvideo.ShipPosi = new Vector3(631.5f, 124f, 151.6f);
@@ -202,10 +202,9 @@ public class GameManager : MonoBehaviour
             LevelComplete_UI.SetActive(true);
 			AddCash();
 			LevelFailCount = 0;
-			int nect = StaticVariables.my_levelSelected;
 		    // Unlocks the next level only when the player wins the highest unlocked level, up to
 		    // 20. With 5 unlocked, winning level 5 saves 6, while winning level 3 changes nothing.
-		    if (nect >= PlayerPrefs.GetInt (StaticVariables.prefs_Lvls) && PlayerPrefs.GetInt (StaticVariables.prefs_Lvls) < 20) {
+		    if (StaticVariables.my_levelSelected >= PlayerPrefs.GetInt (StaticVariables.prefs_Lvls) && PlayerPrefs.GetInt (StaticVariables.prefs_Lvls) < 20) {
 				int SavedLevel = PlayerPrefs.GetInt (StaticVariables.prefs_Lvls) + 1;
 				PlayerPrefs.SetInt (StaticVariables.prefs_Lvls, SavedLevel);
 			} 
@@ -220,8 +219,7 @@ public class GameManager : MonoBehaviour
 			}
 
 			if(PlayGameServicesHandler.Instance){
-				// Widens the int total to the long the leaderboard call takes.
-				PlayGameServicesHandler.Instance.PushScoreToLeaderBoard( long.Parse(TOTALSCORE.ToString()), null );
+				PlayGameServicesHandler.Instance.PushScoreToLeaderBoard( TOTALSCORE, null );
 			}
 		
             Debug.Log("levelcomp");
