@@ -45,7 +45,7 @@ public class SetRotateCam : MonoBehaviour {
 			angle = Mathf.Atan2(a.y,a.x)  ;
 			// Converts radians to degrees. Atan2 gives -180 to 180, so negative values wrap to 0
 			// to 360; for example, -90 becomes 270.
-			angle *= 57.29578f;
+			angle *= Mathf.Rad2Deg;
 			if (angle < 0f) {
 				angle = 360+angle;
 				

@@ -88,6 +88,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = System.MathF.PI;
+        public const float Rad2Deg = 57.29578f;
         public static float Abs(float f) => System.Math.Abs(f);
         public static float Sin(float f) => System.MathF.Sin(f);
         public static float Atan2(float y, float x) => System.MathF.Atan2(y, x);
