@@ -253,9 +253,9 @@ public class CraneCameraControl : MonoBehaviour
             float wantedRotationAngleForX = target.eulerAngles.x + rotationOffSet.x;
             float wantedHeight = target.position.y + height;
 
-            Vector3 temp = transform.eulerAngles;
-            float currentRotationAngle = temp.y;
-            float currentRotationAngleForX = temp.x;
+            Vector3 currentAngles = transform.eulerAngles;
+            float currentRotationAngle = currentAngles.y;
+            float currentRotationAngleForX = currentAngles.x;
             float currentHeight = transform.position.y;
 
             // Closes a fraction of the gap each frame. With heightDamping 2 at 60 fps, about 3.3%

@@ -61,9 +61,9 @@ public class DailyBonus : MonoBehaviour {
 		// AddDailyCoins returns 0 when no claim is due, so nothing is added then.
 		StoreManager.AddCash(DailyBonusTimer.AddDailyCoins());
 		MenuManager.Instance.adddcoins();
-		isClaimed();
+		ShowClaimed();
 	}
-	void isClaimed()
+	void ShowClaimed()
 	{
 		for (int i = 0 ; i < GiftBox.Length; i++) {
 			iTween.ScaleTo(GiftBox[i],iTween.Hash("x",0,"y",0,"time",0.3));

@@ -7,7 +7,7 @@ public class DailyBonusTimer : MonoBehaviour {
 
 	private static	DateTime lasttime;
 	private TimeSpan currentdiff;
-	static string keyy="DailyCoins";
+	static string lastTimeKey="DailyCoins";
 	/// <summary>
 	/// Fifteen entries; once DayKey reaches 15, both checks pay 0.
 	/// </summary>
@@ -24,7 +24,7 @@ public class DailyBonusTimer : MonoBehaviour {
 	public static void StartTimer ()
 	{
 			lasttime = DateTime.Now;
-			PlayerPrefs.SetString (keyy, lasttime.ToString());
+			PlayerPrefs.SetString (lastTimeKey, lasttime.ToString());
 
 	
 	}
@@ -37,9 +37,9 @@ public class DailyBonusTimer : MonoBehaviour {
 		string lasttimeInString = "n";
 		TimeSpan fromlasttimertospan=new TimeSpan();
 	
-			Debug.Log("--Has keyy "+PlayerPrefs.HasKey(keyy));
-			if(PlayerPrefs.HasKey(keyy)){
-				lasttimeInString = PlayerPrefs.GetString(keyy);
+			Debug.Log("--Has keyy "+PlayerPrefs.HasKey(lastTimeKey));
+			if(PlayerPrefs.HasKey(lastTimeKey)){
+				lasttimeInString = PlayerPrefs.GetString(lastTimeKey);
 				DateTime newtime = DateTime.Parse(lasttimeInString);
 				fromlasttimertospan =  DateTime.Now - newtime;
 			}
@@ -52,21 +52,21 @@ public class DailyBonusTimer : MonoBehaviour {
 	public static int CheckDailyCoins()
 	{
 		int takecoins = 0;
-		TimeSpan temp = GetFromLastTimer();
+		TimeSpan sinceLast = GetFromLastTimer();
 		if (PlayerPrefs.GetInt("DayKey", 0) >= daycoins.Length)
  {
 		
 		return takecoins;
 		}
-		if(temp == TimeSpan.Zero)
+		if(sinceLast == TimeSpan.Zero)
 		{
 			takecoins = daycoins[0];
 
 		}
 		// Days counts whole 24-hour periods; a 50-hour gap still pays only the next entry.
-		if(temp.Days>=1){
-				int temp1 = PlayerPrefs.GetInt("DayKey", 0);
-				takecoins = daycoins[temp1];
+		if(sinceLast.Days>=1){
+				int day = PlayerPrefs.GetInt("DayKey", 0);
+				takecoins = daycoins[day];
 
 		}
 		return takecoins; 
@@ -74,24 +74,24 @@ public class DailyBonusTimer : MonoBehaviour {
 	public static int AddDailyCoins()
 	{
 		int takecoins = 0;
-		TimeSpan temp = GetFromLastTimer();
+		TimeSpan sinceLast = GetFromLastTimer();
 		if (PlayerPrefs.GetInt("DayKey", 0) >= daycoins.Length)
 		{
 				
 				return takecoins;
 		}
-		if(temp == TimeSpan.Zero)
+		if(sinceLast == TimeSpan.Zero)
 		{
 			PlayerPrefs.SetInt("DayKey", 0);
 			takecoins = daycoins[0];
 			PlayerPrefs.SetInt("DayKey",1);
 			StartTimer();
 		}
-		if(temp.Days>=1)
+		if(sinceLast.Days>=1)
 		{
-			int temp1 = PlayerPrefs.GetInt("DayKey", 0);
-			takecoins = daycoins[temp1];
-			PlayerPrefs.SetInt("DayKey", temp1+1);
+			int day = PlayerPrefs.GetInt("DayKey", 0);
+			takecoins = daycoins[day];
+			PlayerPrefs.SetInt("DayKey", day+1);
 			// Restamping here means the next payout needs 24 hours from this claim.
 			StartTimer();
 

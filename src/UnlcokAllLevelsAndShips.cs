@@ -18,19 +18,19 @@ public class UnlcokAllLevelsAndShips : MonoBehaviour {
 	
 	}
 
-	static int temp = 0;
+	static int nextOffer = 0;
 
 	public void ShowUnlockPopup(string Msg="Unlock All Levels")
 	{
-		// The Msg argument is always overwritten; static temp alternates the offer on each open,
+		// The Msg argument is always overwritten; static nextOffer alternates the offer on each open,
 		// shared across instances.
-		if (temp == 0) {
+		if (nextOffer == 0) {
 			Msg="Unlock All Levels";
-			temp++;
+			nextOffer++;
 				} else 
 		{
 			Msg="Unlock All Ships";
-			temp = 0;
+			nextOffer = 0;
 				}
 		gameObject.SetActive (true);
 		Tittle.text = Msg;
